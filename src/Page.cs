@@ -50,12 +50,11 @@ namespace GALRIVAN.PrintingDesign
         public Image BackgroundImage
         {
             get { return backgroundImage; }
-            // The change event is raised before Width is adjusted, and no SizeChanged is raised
+            // The change event is raised after Width is adjusted, and no SizeChanged is raised
             // for the new width.
             set
             {
                 backgroundImage = value;
-                RaiseBackgroundImageChanged();
 
                 if (value != null)
                 {
@@ -64,6 +63,7 @@ namespace GALRIVAN.PrintingDesign
                     double rate = backgroundImage.Height * 1d / backgroundImage.Width;
                     Width = (int)(height / rate);
                 }
+                RaiseBackgroundImageChanged();
             }
         }
 

@@ -46,9 +46,7 @@ namespace GALRIVAN.PrintingDesign
 
         void page_ItemClear(object sender, EventArgs e)
         {
-            // Clears only the visible surface; item controls stay until the next PaintPage.
-            Graphics g = this.CreateGraphics();
-            g.Clear(Color.White);
+            PaintPage();
         }
 
         void page_ItemRemoved(object sender, ItemEventArgs e)

@@ -229,6 +229,7 @@ namespace GALRIVAN.PrintingDesign
 
         public void Print()
         {
+            printDocument.Print();
         }
     }
 }
