@@ -37,9 +37,12 @@ namespace GALRIVAN.PrintingDesign
                     entity.DataTableChanged -= new ValueChanged(entity_DataTableChanged);
                 }
 
-                entity = value;
+                // Empties the boxes before taking the new item, so that no item takes their
+                // values.
+                entity = null;
                 fieldList.Items.Clear();
                 heightBox.Value = 0;
+                entity = value;
 
                 if (entity != null)
                 {
