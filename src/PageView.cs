@@ -16,9 +16,17 @@ namespace GALRIVAN.PrintingDesign
         public Page Page
         {
             get { return page; }
-            // Each assignment subscribes again to the new page; the old page keeps its handlers.
+            // Each assignment lets go of the old page and subscribes to the new one.
             set
             {
+                if (page != null)
+                {
+                    page.ItemAdded -= new ItemAdded(page_ItemAdded);
+                    page.ItemRemoved -= new ItemRemoved(page_ItemRemoved);
+                    page.ItemClear -= new ItemClear(page_ItemClear);
+                    page.SizeChanged -= new ValueChanged(page_SizeChanged);
+                    page.BackgroundImageChanged -= new ValueChanged(page_BackgroundImageChanged);
+                }
                 page = value;
                 LoadInit();
             }
@@ -92,8 +100,8 @@ namespace GALRIVAN.PrintingDesign
             // both add the same item.
             if(this.Controls.IndexOf((Control)item.Tag) < 0) this.Controls.Add((Control)item.Tag);
 
-            // Subscribes on every AddItem, so items repainted several times get their handler
-            // attached several times.
+            // Drops the handler before attaching it, so items repainted several times keep one.
+            item.SelectedChanged -= new ValueChanged(item_SelectedChanged);
             item.SelectedChanged += new ValueChanged(item_SelectedChanged);
         }
 
@@ -149,11 +157,14 @@ namespace GALRIVAN.PrintingDesign
 
         public void LoadInit()
         {
-            page.ItemAdded += new ItemAdded(page_ItemAdded);
-            page.ItemRemoved += new ItemRemoved(page_ItemRemoved);
-            page.ItemClear += new ItemClear(page_ItemClear);
-            page.SizeChanged += new ValueChanged(page_SizeChanged);
-            page.BackgroundImageChanged += new ValueChanged(page_BackgroundImageChanged);
+            if (page != null)
+            {
+                page.ItemAdded += new ItemAdded(page_ItemAdded);
+                page.ItemRemoved += new ItemRemoved(page_ItemRemoved);
+                page.ItemClear += new ItemClear(page_ItemClear);
+                page.SizeChanged += new ValueChanged(page_SizeChanged);
+                page.BackgroundImageChanged += new ValueChanged(page_BackgroundImageChanged);
+            }
             PaintPage();
         }
 

@@ -59,10 +59,11 @@ namespace GALRIVAN.PrintingDesign
 
         /// <summary>
         /// Rebuilds the editor each time Item is set. For an item that is neither kind, p keeps the
-        /// previous editor.
+        /// previous editor; an editor that is replaced is disposed.
         /// </summary>
         public void LoadInit()
         {
+            Control old = p;
             this.Controls.Clear();
 
             if (item is Item)
@@ -80,6 +81,8 @@ namespace GALRIVAN.PrintingDesign
                 ((TableItemProperty)p).Entity = (TableItem)item;
                 ((TableItemProperty)p).GetDataTableDelegate = GetDataTableDelegate;
             }
+
+            if (old != null && old != p) old.Dispose();
 
             if (GetDataTableDelegate != null)
             {

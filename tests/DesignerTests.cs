@@ -61,6 +61,11 @@ namespace GALRIVAN.PrintingDesign.Tests
             page.Height = 700;
             page.RaiseSizeChanged();
             Assert.Equal(new Size(680, 700), view.Size);
+
+            page.AddItem(item);
+            view.Page = null;
+            Assert.Empty(view.Controls);
+            Assert.Null(view.BackgroundImage);
         }
 
         [Fact]
