@@ -23,14 +23,14 @@ namespace GALRIVAN.PrintingDesign
             set
             {
                 getDataTableDelegate = value;
-                if (p is ItemProperty)
+                if (editor is ItemProperty)
                 {                    
-                    ((ItemProperty)p).GetDataTableDelegate = value;
+                    ((ItemProperty)editor).GetDataTableDelegate = value;
                 }
 
-                if (p is TableItemProperty)
+                if (editor is TableItemProperty)
                 {
-                    ((TableItemProperty)p).GetDataTableDelegate = value;
+                    ((TableItemProperty)editor).GetDataTableDelegate = value;
                 }
             }
             get { return getDataTableDelegate; }
@@ -48,7 +48,7 @@ namespace GALRIVAN.PrintingDesign
             }
         }
 
-        private Control p = null;
+        private Control editor = null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -58,31 +58,31 @@ namespace GALRIVAN.PrintingDesign
         }
 
         /// <summary>
-        /// Rebuilds the editor each time Item is set. For an item that is neither kind, p keeps the
-        /// previous editor; an editor that is replaced is disposed.
+        /// Rebuilds the editor each time Item is set. For an item that is neither kind, the
+        /// previous editor stays; an editor that is replaced is disposed.
         /// </summary>
         public void LoadInit()
         {
-            Control old = p;
+            Control old = editor;
             this.Controls.Clear();
 
             if (item is Item)
             {
-                p = new ItemProperty();
-                p.Dock = DockStyle.Fill;
-                ((ItemProperty)p).Entity = (Item)item;
-                ((ItemProperty)p).GetDataTableDelegate = GetDataTableDelegate;
+                editor = new ItemProperty();
+                editor.Dock = DockStyle.Fill;
+                ((ItemProperty)editor).Entity = (Item)item;
+                ((ItemProperty)editor).GetDataTableDelegate = GetDataTableDelegate;
             }
 
             if (item is TableItem)
             {
-                p = new TableItemProperty();
-                p.Dock = DockStyle.Fill;
-                ((TableItemProperty)p).Entity = (TableItem)item;
-                ((TableItemProperty)p).GetDataTableDelegate = GetDataTableDelegate;
+                editor = new TableItemProperty();
+                editor.Dock = DockStyle.Fill;
+                ((TableItemProperty)editor).Entity = (TableItem)item;
+                ((TableItemProperty)editor).GetDataTableDelegate = GetDataTableDelegate;
             }
 
-            if (old != null && old != p) old.Dispose();
+            if (old != null && old != editor) old.Dispose();
 
             if (GetDataTableDelegate != null)
             {
@@ -97,19 +97,19 @@ namespace GALRIVAN.PrintingDesign
                 }
             }
 
-            this.Controls.Add(p);
+            this.Controls.Add(editor);
         }
 
         public void Reset()
         {
-            if (p is ItemProperty)
+            if (editor is ItemProperty)
             {
-                ((ItemProperty)p).Reset();
+                ((ItemProperty)editor).Reset();
             }
 
-            if (p is TableItemProperty)
+            if (editor is TableItemProperty)
             {
-                ((TableItemProperty)p).Reset();
+                ((TableItemProperty)editor).Reset();
             }
         }
 
