@@ -156,8 +156,7 @@ namespace GALRIVAN.PrintingDesign
         {
             if (ItemAdded != null)
             {
-                ItemEventArgs args = new ItemEventArgs(i);
-                ItemAdded(this, args);
+                ItemAdded(this, new ItemEventArgs(i));
             }
         }
 
@@ -165,8 +164,7 @@ namespace GALRIVAN.PrintingDesign
         {
             if (ItemRemoved != null)
             {
-                ItemEventArgs args = new ItemEventArgs(i);
-                ItemRemoved(this, args);
+                ItemRemoved(this, new ItemEventArgs(i));
             }
         }
 

@@ -82,8 +82,8 @@ namespace GALRIVAN.PrintingDesign
         /// </summary>
         private Point ConvertToPrintPoint(Page page, Point point)
         {
-            int x = (int)((point.X) / page.Dpm * dpm);
-            int y = (int)((point.Y) / page.Dpm * dpm);
+            int x = (int)(point.X / page.Dpm * dpm);
+            int y = (int)(point.Y / page.Dpm * dpm);
 
             return new Point(x, y);
         }
@@ -186,8 +186,7 @@ namespace GALRIVAN.PrintingDesign
                                         foreach (string line in lines)
                                         {
                                             dy += tableItem.Height;
-                                            value = line;
-                                            g.DrawString(value.Trim(), defaultFont, defaultBrush, ConvertToPrintPoint(page, new Point(x, y + dy)));
+                                            g.DrawString(line.Trim(), defaultFont, defaultBrush, ConvertToPrintPoint(page, new Point(x, y + dy)));
                                         }
                                     }
 
